@@ -3,9 +3,9 @@ using System.Windows;
 using System.Windows.Navigation;
 
 using StickyNotes.Core;
-using StickyNotes.Core.Model;
 
 namespace StickyNotes.Wpf {
+    using static StickyNotes.Core.Model;
     /// <summary>
     /// Interaction logic for AccountWindow.xaml
     /// </summary>

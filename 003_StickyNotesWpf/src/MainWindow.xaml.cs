@@ -234,7 +234,7 @@ namespace StickyNotes.Wpf
             {
                 this.Dispatcher.Invoke(new Action(() =>
                 {
-                    this.notifyIcon.State = NotifyIconState.SyncInProgress;
+                    this.notifyIcon.State = NotifyIconState.Busy;
                 }));
             }
             catch

@@ -4,11 +4,11 @@ using System.Windows.Input;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Imaging;
 using System.Windows.Controls;
-using StickyNotes.Core.Model;
 using StickyNotes.Core;
 
 namespace StickyNotes.Wpf
 {
+  using static StickyNotes.Core.Model;
   /// <summary>
   /// Interaction logic for NoteControl.xaml
   /// </summary>

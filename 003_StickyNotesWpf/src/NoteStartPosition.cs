@@ -1,5 +1,5 @@
 using System.Windows;
-using StickyNotes.Core.Model;
+using static StickyNotes.Core.Model;
 
 namespace StickyNotes.Wpf
 {

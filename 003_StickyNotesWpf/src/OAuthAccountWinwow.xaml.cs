@@ -5,10 +5,10 @@ using System.ComponentModel;
 using StickyNotes.Core;
 using StickyNotes.Core.Exceptions;
 using StickyNotes.Core.Clients;
-using StickyNotes.Core.Model;
 
 namespace StickyNotes.Wpf
 {
+    using static StickyNotes.Core.Model;
     public partial class OAuthAccountWinwow : Window, INotifyPropertyChanged
     {
         #region Dependency Properties
@@ -135,7 +135,7 @@ namespace StickyNotes.Wpf
                 // The client is saved and made the sync target only if Activate succeeds. Any
                 // exception keeps the dialog open with the error shown.
                 Client.Activate(verificationCode);
-                Client.Save();
+                Client.SaveConfiguration();
 
                 SyncManager.Client = Client;
                 // The first-run info stays on until an account is linked, so Window_Loaded keeps

@@ -2,10 +2,10 @@ using System;
 using System.Windows;
 using StickyNotes.Core.Clients;
 using StickyNotes.Core;
-using StickyNotes.Core.Model;
 
 namespace StickyNotes.Wpf
 {
+  using static StickyNotes.Core.Model;
   public partial class OAuthWinwowDropBox : Window
   {
     /// <summary>
@@ -62,7 +62,7 @@ namespace StickyNotes.Wpf
         // Save and the sync-target switch happen only after Activate succeeds. Errors keep the
         // dialog open.
         client.Activate(verificationCode);
-        client.Save();
+        client.SaveConfiguration();
 
         SyncManager.Client = client;
         if (Configuration.DisplayOAuthInfo)
@@ -141,7 +141,7 @@ namespace StickyNotes.Wpf
       try
       {
         client.Activate(verificationCode);
-        client.Save();
+        client.SaveConfiguration();
 
         SyncManager.Client = client;
         if (Configuration.DisplayOAuthInfo)

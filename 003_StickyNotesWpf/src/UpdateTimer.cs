@@ -1,7 +1,7 @@
 using System;
 using System.Timers;
 using System.Windows;
-using StickyNotes.Core.Model;
+using static StickyNotes.Core.Model;
 
 namespace StickyNotes.Wpf
 {

@@ -1,6 +1,6 @@
 namespace StickyNotes.Wpf
 {
-    using StickyNotes.Core.Model;
+    using static StickyNotes.Core.Model;
     using System;
     using System.ComponentModel;
     using System.Linq;
