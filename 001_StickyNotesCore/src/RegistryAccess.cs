@@ -175,6 +175,13 @@ namespace StickyNotes.Core
 
 
 
+		public static T TryGetValue<T>(string name)
+		{
+
+			return TryGetValue<T>(name, default(T));
+
+		}
+
 		/// <summary>
 		/// Read, conversion and access errors all fall back to the default.
 		/// </summary>

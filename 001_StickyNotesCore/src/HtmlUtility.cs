@@ -1,0 +1,49 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+namespace HtmlProcessor
+{
+	/// <summary>
+	/// Turns note text into the HTML that the services keep, and back.
+	/// </summary>
+	public static class HtmlUtility
+	{
+		/// <summary>
+		/// Each line is encoded and lines are joined by line breaks; a carriage return is kept as
+		/// an entity, so HtmlToText gives back the same text.
+		/// </summary>
+		public static string TextToHtml(string text)
+		{
+			if(text == null)
+			{
+				return null;
+			}
+
+			var lines = text.Split('\n');
+			for(int i = 0; i < lines.Length; i++)
+			{
+				lines[i] = WebUtility.HtmlEncode(lines[i]).Replace("\r", "&#13;");
+			}
+
+			return string.Join("<br/>", lines);
+		}
+
+		/// <summary>
+		/// Line breaks in the markup itself are only white space; br, and the ends of p and div,
+		/// end a line. Other tags are dropped and entities decoded.
+		/// </summary>
+		public static string HtmlToText(string html)
+		{
+			if(html == null)
+			{
+				return null;
+			}
+
+			var text = Regex.Replace(html, @"[\r\n]", "");
+			text = Regex.Replace(text, @"<br\s*/?>|</p\s*>|</div\s*>", "\n", RegexOptions.IgnoreCase);
+			text = Regex.Replace(text, @"<[^>]*>", "");
+
+			return WebUtility.HtmlDecode(text);
+		}
+	}
+}
