@@ -1,0 +1,30 @@
+using HtmlProcessor;
+using Xunit;
+
+namespace StickyNotes.Tests
+{
+	public class HtmlUtilityTests
+	{
+		[Theory]
+		[InlineData("first\n\n  indented <b> & \"quoted\" 'single'\nlast\n")]
+		[InlineData("windows\r\nlines\r\n\r\n")]
+		public void PlainTextComesBackUnchanged(string text)
+		{
+			Assert.Equal(text, HtmlUtility.HtmlToText(HtmlUtility.TextToHtml(text)));
+		}
+
+		[Fact]
+		public void TextToHtmlEncodesAndBreaksLines()
+		{
+			Assert.Equal("a &lt; b<br/>c &amp; d", HtmlUtility.TextToHtml("a < b\nc & d"));
+		}
+
+		[Fact]
+		public void HtmlFromAServiceReadsAsLines()
+		{
+			var html = "<html>\n<body>\n<div>first <span style=\"x\">line</span></div>\n<p>second&nbsp;&amp;&#33;</p>third<br>fourth<BR />\n</body></html>";
+
+			Assert.Equal("first line\nsecond\u00a0&!\nthird\nfourth\n", HtmlUtility.HtmlToText(html));
+		}
+	}
+}

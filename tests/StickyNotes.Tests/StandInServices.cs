@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using StickyNotes.Core;
+using StickyNotes.Core.Clients;
+
+namespace StickyNotes.Tests
+{
+	/// <summary>
+	/// Points the stand-in services in stubs/ at a fresh folder, and removes it and the stored notes
+	/// afterwards.
+	/// </summary>
+	public sealed class StandInServices : IDisposable
+	{
+		private readonly string root = Path.Combine(Path.GetTempPath(), "StickyNotesTests-" + Guid.NewGuid().ToString("N"));
+
+		public StandInServices()
+		{
+			Environment.SetEnvironmentVariable("STICKYNOTES_SERVICES", root);
+		}
+
+		public string AccountFolder(string service)
+		{
+			return Path.Combine(root, service, "accounts", Environment.UserName);
+		}
+
+		/// <summary>
+		/// Signs in as the user would: the code is read from the page that the activation link opens.
+		/// </summary>
+		internal static void SignIn(Client client)
+		{
+			var page = File.ReadAllText(client.GetActivationUri().LocalPath);
+			client.Activate(Regex.Match(page, @"\d{6}").Value);
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("STICKYNOTES_SERVICES", null);
+			RegistryAccess.TryDeleteValue("Notes");
+			if(Directory.Exists(root))
+			{
+				Directory.Delete(root, true);
+			}
+		}
+	}
+}
