@@ -21,7 +21,7 @@ namespace StickyNotes.Tests
 
 		public string AccountFolder(string service)
 		{
-			return Path.Combine(root, service, "accounts", Environment.UserName);
+			return Directory.CreateDirectory(Path.Combine(root, service, "accounts", Environment.UserName)).FullName;
 		}
 
 		/// <summary>
