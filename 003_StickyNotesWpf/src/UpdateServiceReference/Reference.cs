@@ -118,21 +118,21 @@ namespace StickyNotes.Wpf.UpdateServiceReference {
     public partial class IsUpdateAvailableUrlRequestBody {
         
         /// <remarks/>
-        public string productName;
+        public string currentVersion;
         
         /// <remarks/>
-        public string productKey;
+        public string osVersion;
         
         /// <remarks/>
-        public System.Version lastVersionNumber;
+        public string culture;
         
         public IsUpdateAvailableUrlRequestBody() {
         }
         
-        public IsUpdateAvailableUrlRequestBody(string productName, string productKey, System.Version lastVersionNumber) {
-            this.productName = productName;
-            this.productKey = productKey;
-            this.lastVersionNumber = lastVersionNumber;
+        public IsUpdateAvailableUrlRequestBody(string currentVersion, string osVersion, string culture) {
+            this.currentVersion = currentVersion;
+            this.osVersion = osVersion;
+            this.culture = culture;
         }
     }
     
@@ -165,13 +165,25 @@ namespace StickyNotes.Wpf.UpdateServiceReference {
     public partial class IsUpdateAvailableUrlResponseBody {
         
         /// <remarks/>
-        public string IsUpdateAvailableUrlResult;
+        public bool IsUpdateAvailableUrlResult;
+        
+        /// <remarks/>
+        public string updateVersion;
+        
+        /// <remarks/>
+        public string updateUrl;
+        
+        /// <remarks/>
+        public string[] changes;
         
         public IsUpdateAvailableUrlResponseBody() {
         }
         
-        public IsUpdateAvailableUrlResponseBody(string IsUpdateAvailableUrlResult) {
+        public IsUpdateAvailableUrlResponseBody(bool IsUpdateAvailableUrlResult, string updateVersion, string updateUrl, string[] changes) {
             this.IsUpdateAvailableUrlResult = IsUpdateAvailableUrlResult;
+            this.updateVersion = updateVersion;
+            this.updateUrl = updateUrl;
+            this.changes = changes;
         }
     }
 }
@@ -193,12 +205,135 @@ namespace StickyNotes.Wpf.UpdateServiceReference {
         
         // CODEGEN: Generating message contract since the operation IsUpdateAvailableUrl is neither RPC nor document wrapped.
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IsUpdateAvailableUrl", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute()]
         IsUpdateAvailableUrlResponse IsUpdateAvailableUrl(IsUpdateAvailableUrlRequest request);
         
         [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IsUpdateAvailableUrl", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginIsUpdateAvailableUrl(StickyNotes.Wpf.UpdateServiceReference.IsUpdateAvailableUrlRequest request, System.AsyncCallback callback, object asyncState);
         
         IsUpdateAvailableUrlResponse EndIsUpdateAvailableUrl(System.IAsyncResult result);
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public interface UpdateServiceSoapChannel : StickyNotes.Wpf.UpdateServiceReference.UpdateServiceSoap, System.ServiceModel.IClientChannel {
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class IsUpdateAvailableUrlCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        public IsUpdateAvailableUrlCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        public bool Result {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((bool)(this.results[3]));
+            }
+        }
+        
+        public string updateVersion {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((string)(this.results[0]));
+            }
+        }
+        
+        public string updateUrl {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((string)(this.results[1]));
+            }
+        }
+        
+        public string[] changes {
+            get {
+                base.RaiseExceptionIfNecessary();
+                return ((string[])(this.results[2]));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class UpdateServiceSoapClient : System.ServiceModel.ClientBase<StickyNotes.Wpf.UpdateServiceReference.UpdateServiceSoap> {
+        
+        private BeginOperationDelegate onBeginIsUpdateAvailableUrlDelegate;
+        
+        private EndOperationDelegate onEndIsUpdateAvailableUrlDelegate;
+        
+        private System.Threading.SendOrPostCallback onIsUpdateAvailableUrlCompletedDelegate;
+        
+        public UpdateServiceSoapClient() {
+        }
+        
+        public event System.EventHandler<IsUpdateAvailableUrlCompletedEventArgs> IsUpdateAvailableUrlCompleted;
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public System.IAsyncResult BeginIsUpdateAvailableUrl(string currentVersion, string osVersion, string culture, System.AsyncCallback callback, object asyncState) {
+            StickyNotes.Wpf.UpdateServiceReference.IsUpdateAvailableUrlRequest inValue = new StickyNotes.Wpf.UpdateServiceReference.IsUpdateAvailableUrlRequest();
+            inValue.Body = new StickyNotes.Wpf.UpdateServiceReference.IsUpdateAvailableUrlRequestBody();
+            inValue.Body.currentVersion = currentVersion;
+            inValue.Body.osVersion = osVersion;
+            inValue.Body.culture = culture;
+            return base.Channel.BeginIsUpdateAvailableUrl(inValue, callback, asyncState);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public bool EndIsUpdateAvailableUrl(System.IAsyncResult result, out string updateVersion, out string updateUrl, out string[] changes) {
+            StickyNotes.Wpf.UpdateServiceReference.IsUpdateAvailableUrlResponse retVal = base.Channel.EndIsUpdateAvailableUrl(result);
+            updateVersion = retVal.Body.updateVersion;
+            updateUrl = retVal.Body.updateUrl;
+            changes = retVal.Body.changes;
+            return retVal.Body.IsUpdateAvailableUrlResult;
+        }
+        
+        private System.IAsyncResult OnBeginIsUpdateAvailableUrl(object[] inValues, System.AsyncCallback callback, object asyncState) {
+            string currentVersion = ((string)(inValues[0]));
+            string osVersion = ((string)(inValues[1]));
+            string culture = ((string)(inValues[2]));
+            return this.BeginIsUpdateAvailableUrl(currentVersion, osVersion, culture, callback, asyncState);
+        }
+        
+        private object[] OnEndIsUpdateAvailableUrl(System.IAsyncResult result) {
+            string updateVersion = this.GetDefaultValueForInitialization<string>();
+            string updateUrl = this.GetDefaultValueForInitialization<string>();
+            string[] changes = this.GetDefaultValueForInitialization<string[]>();
+            bool retVal = this.EndIsUpdateAvailableUrl(result, out updateVersion, out updateUrl, out changes);
+            return new object[] {
+                    updateVersion,
+                    updateUrl,
+                    changes,
+                    retVal};
+        }
+        
+        private void OnIsUpdateAvailableUrlCompleted(object state) {
+            if ((this.IsUpdateAvailableUrlCompleted != null)) {
+                InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
+                this.IsUpdateAvailableUrlCompleted(this, new IsUpdateAvailableUrlCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            }
+        }
+        
+        public void IsUpdateAvailableUrlAsync(string currentVersion, string osVersion, string culture) {
+            if ((this.onBeginIsUpdateAvailableUrlDelegate == null)) {
+                this.onBeginIsUpdateAvailableUrlDelegate = new BeginOperationDelegate(this.OnBeginIsUpdateAvailableUrl);
+            }
+            if ((this.onEndIsUpdateAvailableUrlDelegate == null)) {
+                this.onEndIsUpdateAvailableUrlDelegate = new EndOperationDelegate(this.OnEndIsUpdateAvailableUrl);
+            }
+            if ((this.onIsUpdateAvailableUrlCompletedDelegate == null)) {
+                this.onIsUpdateAvailableUrlCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnIsUpdateAvailableUrlCompleted);
+            }
+            base.InvokeAsync(this.onBeginIsUpdateAvailableUrlDelegate, new object[] {
+                        currentVersion,
+                        osVersion,
+                        culture}, this.onEndIsUpdateAvailableUrlDelegate, this.onIsUpdateAvailableUrlCompletedDelegate, null);
+        }
     }
 }
 #pragma warning restore 1591
