@@ -33,6 +33,38 @@ namespace StickyNotes.Tests
 			client.Activate(Regex.Match(page, @"\d{6}").Value);
 		}
 
+		/// <summary>
+		/// A collection that starts from no stored notes, as on another computer, holding the
+		/// notes given.
+		/// </summary>
+		internal static NoteCollection Notes(params NoteItem[] items)
+		{
+			RegistryAccess.TryDeleteValue("Notes");
+			var notes = new NoteCollection();
+			foreach(var item in items)
+			{
+				notes.Add(item);
+			}
+			return notes;
+		}
+
+		/// <summary>
+		/// A note written on this computer and not yet synced.
+		/// </summary>
+		internal static NoteItem NewNote(string text)
+		{
+			return new NoteItem(null, text) { IsNew = true, HasLocalChanges = true };
+		}
+
+		/// <summary>
+		/// Edits a note the way its Text setter does, which reads the settings.
+		/// </summary>
+		internal static void Edit(NoteItem note, string text)
+		{
+			note.SyncRemoteChanged(text);
+			note.HasLocalChanges = true;
+		}
+
 		public void Dispose()
 		{
 			Environment.SetEnvironmentVariable("STICKYNOTES_SERVICES", null);
