@@ -14,11 +14,6 @@ namespace HtmlProcessor
 		/// </summary>
 		public static string TextToHtml(string text)
 		{
-			if(text == null)
-			{
-				return null;
-			}
-
 			var lines = text.Split('\n');
 			for(int i = 0; i < lines.Length; i++)
 			{
@@ -34,11 +29,6 @@ namespace HtmlProcessor
 		/// </summary>
 		public static string HtmlToText(string html)
 		{
-			if(html == null)
-			{
-				return null;
-			}
-
 			var text = Regex.Replace(html, @"[\r\n]", "");
 			text = Regex.Replace(text, @"<br\s*/?>|</p\s*>|</div\s*>", "\n", RegexOptions.IgnoreCase);
 			text = Regex.Replace(text, @"<[^>]*>", "");
