@@ -69,9 +69,9 @@ namespace StickyNotes.Wpf
 
         public OAuthAccountWinwow()
         {
+            DataContext = this;
             InitializeComponent();
             Factories = ClientManager.CreateClientFactories();
-            DataContext = this;
             // An empty array leaves Client null, so both activation buttons return without doing
             // anything.
             if (Factories.Length > 0)

@@ -3,6 +3,7 @@
 // the sign-in is a plain local page.
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using DropNet.Exceptions;
 using DropNet.Models;
 using StubServices;
@@ -56,7 +57,7 @@ namespace DropNet
 			return new MetaData
 			{
 				Name = Path.GetFileName(folder),
-				Contents = Directory.GetFileSystemEntries(folder).Select(item => new MetaData { Name = Path.GetFileName(item) }).ToList()
+				Contents = Directory.GetFileSystemEntries(folder).Select(item => new MetaData { Name = System.Uri.UnescapeDataString(Path.GetFileName(item)) }).ToList()
 			};
 		}
 
@@ -67,7 +68,7 @@ namespace DropNet
 
 		public MetaData UploadFile(string path, string filename, byte[] fileData)
 		{
-			File.WriteAllBytes(Path.Combine(Find(path), filename), fileData);
+			File.WriteAllBytes(Path.Combine(Find(path), Escape(filename)), fileData);
 			return new MetaData { Name = filename };
 		}
 
@@ -77,7 +78,7 @@ namespace DropNet
 		}
 
 		/// <summary>
-		/// Paths are taken inside the account's app folder.
+		/// Paths are taken inside the account's app folder; a name is a note's title.
 		/// </summary>
 		private string Find(string path)
 		{
@@ -86,7 +87,16 @@ namespace DropNet
 			{
 				throw new DropboxException("Unauthorized: the access token is not known.");
 			}
-			return Path.Combine(folder, path.TrimStart('/'));
+			return Path.Combine(folder, Escape(path.TrimStart('/')));
+		}
+
+		/// <summary>
+		/// Characters that a file name can't hold, and '%', are kept as %XX; listing gives the
+		/// names back unchanged.
+		/// </summary>
+		private static string Escape(string name)
+		{
+			return Regex.Replace(name, "[\\x00-\\x1f%\\\\/:*?\"<>|]", match => string.Format("%{0:X2}", (int)match.Value[0]));
 		}
 	}
 }

@@ -25,6 +25,8 @@ namespace StickyNotes.Tests
 			var html = "<html>\n<body>\n<div>first <span style=\"x\">line</span></div>\n<p>second&nbsp;&amp;&#33;</p>third<br>fourth<BR />\n</body></html>";
 
 			Assert.Equal("first line\nsecond\u00a0&!\nthird\nfourth\n", HtmlUtility.HtmlToText(html));
+			Assert.Equal("Call the plumber", HtmlUtility.HtmlToText("<en-note><div>Call the plumber</div></en-note>"));
+			Assert.Equal("first\nlast", HtmlUtility.HtmlToText("<body><p>first</p>\n<p>last</p>\n</body>"));
 		}
 	}
 }
