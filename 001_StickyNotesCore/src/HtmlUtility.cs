@@ -25,12 +25,13 @@ namespace HtmlProcessor
 
 		/// <summary>
 		/// Line breaks in the markup itself are only white space; br, and the ends of p and div,
-		/// end a line, except a p or div that ends the document. Other tags are dropped and
-		/// entities decoded.
+		/// end a line, except a br right before the end of a p or div, and a p or div that ends
+		/// the document. Other tags are dropped and entities decoded.
 		/// </summary>
 		public static string HtmlToText(string html)
 		{
 			var text = Regex.Replace(html, @"[\r\n]", "");
+			text = Regex.Replace(text, @"<br\s*/?>(?=\s*</(p|div)\s*>)", "", RegexOptions.IgnoreCase);
 			text = Regex.Replace(text, @"</(p|div)\s*>(?=(\s*<(?!br\b)[^>]*>)*\s*$)", "", RegexOptions.IgnoreCase);
 			text = Regex.Replace(text, @"<br\s*/?>|</p\s*>|</div\s*>", "\n", RegexOptions.IgnoreCase);
 			text = Regex.Replace(text, @"<[^>]*>", "");

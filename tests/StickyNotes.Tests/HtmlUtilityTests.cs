@@ -27,6 +27,7 @@ namespace StickyNotes.Tests
 			Assert.Equal("first line\nsecond\u00a0&!\nthird\nfourth\n", HtmlUtility.HtmlToText(html));
 			Assert.Equal("Call the plumber", HtmlUtility.HtmlToText("<en-note><div>Call the plumber</div></en-note>"));
 			Assert.Equal("first\nlast", HtmlUtility.HtmlToText("<body><p>first</p>\n<p>last</p>\n</body>"));
+			Assert.Equal("Call the plumber\n\nthen the bank", HtmlUtility.HtmlToText("<en-note><div>Call the plumber</div><div><br/></div><div>then the bank</div></en-note>"));
 		}
 	}
 }
