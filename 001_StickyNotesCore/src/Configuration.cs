@@ -94,7 +94,8 @@ namespace StickyNotes.Core
 
 		/// <summary>
 		/// Values that fail to decrypt with the user's data protection are decrypted again with the
-		/// fixed AES key and IV, so both stored formats can be read.
+		/// fixed AES key and IV, so both stored formats can be read; a value that neither reads, such
+		/// as one copied from another user's profile, gives null.
 		/// </summary>
 		public static string Decrypt(byte[] data)
 		{
@@ -109,7 +110,14 @@ namespace StickyNotes.Core
 			}
 			catch(CryptographicException)
 			{
-				return DecryptAes(data);
+				try
+				{
+					return DecryptAes(data);
+				}
+				catch(CryptographicException)
+				{
+					return null;
+				}
 			}
 		}
 

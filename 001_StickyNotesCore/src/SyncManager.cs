@@ -190,6 +190,12 @@ namespace StickyNotes.Core
 			lock (syncLock)
 			{
 
+				// The client is read again under the lock, as it may have been removed or changed
+				// while this sync waited, and is used throughout this sync.
+				Client client = Client;
+				if (client == null)
+					return;
+
 				// Property and sync events are raised on the sync thread, not the UI thread.
 				IsSyncRunning = true;
 				OnSyncStarted(EventArgs.Empty);
@@ -201,7 +207,7 @@ namespace StickyNotes.Core
 					foreach (NoteItem note in Model.Notes.Where(item => item.IsNew && item.IsDeleted).ToArray())
 						Model.Notes.Remove(note);
 
-					Client.Sync(Model.Notes);
+					client.Sync(Model.Notes);
 
 					// Both outcomes record the time, so LastSyncDate marks the last attempt rather
 					// than the last success.
