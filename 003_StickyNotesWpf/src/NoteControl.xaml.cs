@@ -148,7 +148,7 @@ namespace StickyNotes.Wpf
       // passe Position an
       SetLeft(Canvas.GetLeft(this) + horizontalChange);
       // passe Breite an
-      SetWidth(this.ActualWidth - e.HorizontalChange);
+      SetWidth(this.ActualWidth - horizontalChange);
     }
 
     private void thumbRight_DragDelta(object sender, DragDeltaEventArgs e)
@@ -176,7 +176,7 @@ namespace StickyNotes.Wpf
       // passe Position an
       SetTop(Canvas.GetTop(this) + verticalChange);
       // passe Höhe an
-      SetHeight(this.ActualHeight - e.VerticalChange);
+      SetHeight(this.ActualHeight - verticalChange);
     }
 
     private void thumbBottom_DragDelta(object sender, DragDeltaEventArgs e)

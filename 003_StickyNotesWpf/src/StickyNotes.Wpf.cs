@@ -266,6 +266,8 @@ namespace StickyNotes.Wpf
 					}
 				}
 
+				// The call is over, so its channel is released; Abort does not throw on a faulted one.
+				updateServiceClient.Abort();
 				updateCheckerRunning = false;
 			};
 			updateServiceClient.IsUpdateAvailableUrlAsync(CurrentVersion.ToString(), Environment.OSVersion.VersionString, Thread.CurrentThread.CurrentUICulture.Name);
@@ -437,11 +439,14 @@ namespace StickyNotes.Wpf
 							shutdownInitiated = true;
 							Application.Current.Shutdown();
 						}
-						catch
+						catch (Exception ex)
 						{
+							owner.Dispatcher.Invoke(new Action(() => DialogManager.ShowError(owner, ex.Message)));
 						}
 					}
 				}
+
+				webClient.Dispose();
 			};
 
 			webClient.DownloadFileAsync(updateUri, fileName);

@@ -38,12 +38,12 @@ namespace StickyNotes.Wpf.UpdateServiceReference {
         public string productKey;
         
         /// <remarks/>
-        public System.Version lastVersion;
+        public string lastVersion;
         
         public IsUpdateAvailableRequestBody() {
         }
         
-        public IsUpdateAvailableRequestBody(string productName, string productKey, System.Version lastVersion) {
+        public IsUpdateAvailableRequestBody(string productName, string productKey, string lastVersion) {
             this.productName = productName;
             this.productKey = productKey;
             this.lastVersion = lastVersion;
@@ -196,9 +196,11 @@ namespace StickyNotes.Wpf.UpdateServiceReference {
         
         // CODEGEN: Generating message contract since the operation IsUpdateAvailable is neither RPC nor document wrapped.
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IsUpdateAvailable", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute()]
        StickyNotes.Wpf.UpdateServiceReference.IsUpdateAvailableResponse IsUpdateAvailable(StickyNotes.Wpf.UpdateServiceReference.IsUpdateAvailableRequest request);
         
         [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IsUpdateAvailable", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginIsUpdateAvailable(StickyNotes.Wpf.UpdateServiceReference.IsUpdateAvailableRequest request, System.AsyncCallback callback, object asyncState);
         
         StickyNotes.Wpf.UpdateServiceReference.IsUpdateAvailableResponse EndIsUpdateAvailable(System.IAsyncResult result);
