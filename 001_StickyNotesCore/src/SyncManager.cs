@@ -229,6 +229,12 @@ namespace StickyNotes.Core
 
 				}
 
+				// A client switched or removed during this sync has cleared the notes; notes this sync
+				// brought in after that belong to the old account and are removed.
+				if (Client != client)
+					foreach (NoteItem note in Model.Notes.Where(item => !item.IsNew).ToArray())
+						Model.Notes.Remove(note);
+
 				IsSyncRunning = false;
 
 			}
