@@ -281,7 +281,7 @@ namespace StickyNotes.Wpf
 			}
 
 			// Configure options
-			TaskDialogInterop.TaskDialogOptions switchTeambuildOption = new TaskDialogInterop.TaskDialogOptions()
+			TaskDialogInterop.TaskDialogOptions options = new TaskDialogInterop.TaskDialogOptions()
 			{
 				Owner = owner,
 				Title = "Sticky Notes",
@@ -293,14 +293,14 @@ namespace StickyNotes.Wpf
 
 			if (changes != null && changes.Length > 0)
 			{
-				switchTeambuildOption.Content = Strings.MessageBoxUpdateAvailableText + Environment.NewLine + Environment.NewLine + Strings.MessageBoxUpdateChanges + Environment.NewLine + string.Join(Environment.NewLine, changes.Select(item => !string.IsNullOrEmpty(item) ? string.Format("- {0}", item) : ""));
+				options.Content = Strings.MessageBoxUpdateAvailableText + Environment.NewLine + Environment.NewLine + Strings.MessageBoxUpdateChanges + Environment.NewLine + string.Join(Environment.NewLine, changes.Select(item => !string.IsNullOrEmpty(item) ? string.Format("- {0}", item) : ""));
 			}
 			else
 			{
-				switchTeambuildOption.Content = Strings.MessageBoxUpdateAvailableText;
+				options.Content = Strings.MessageBoxUpdateAvailableText;
 			}
 
-			switchTeambuildOption.VerificationByDefault = false;
+			options.VerificationByDefault = false;
 
 			// Show dialog
 			if (owner.WindowState == WindowState.Minimized)
@@ -308,7 +308,7 @@ namespace StickyNotes.Wpf
 				owner.WindowState = WindowState.Normal;
 			}
 
-			TaskDialogInterop.TaskDialogResult result = TaskDialogInterop.TaskDialog.Show(switchTeambuildOption);
+			TaskDialogInterop.TaskDialogResult result = TaskDialogInterop.TaskDialog.Show(options);
 
 			if (result.VerificationChecked == true)
 			{
@@ -343,7 +343,7 @@ namespace StickyNotes.Wpf
 				throw new ArgumentNullException("owner");
 			}
 
-			TaskDialogInterop.TaskDialogOptions switchTeambuildOption = new TaskDialogInterop.TaskDialogOptions()
+			TaskDialogInterop.TaskDialogOptions options = new TaskDialogInterop.TaskDialogOptions()
 			{
 				Owner = owner,
 				Title = "Sticky Notes",
@@ -358,7 +358,7 @@ namespace StickyNotes.Wpf
 				owner.WindowState = WindowState.Normal;
 			}
 
-			TaskDialogInterop.TaskDialog.Show(switchTeambuildOption);
+			TaskDialogInterop.TaskDialog.Show(options);
 		}
 
 		private static void ShowUpdateDownloading(Window owner, Uri updateUri)
@@ -372,7 +372,7 @@ namespace StickyNotes.Wpf
 			bool closeDialog = false;
 
 			// Configure task dialog
-			TaskDialogInterop.TaskDialogOptions switchTeambuildOption = new TaskDialogInterop.TaskDialogOptions()
+			TaskDialogInterop.TaskDialogOptions options = new TaskDialogInterop.TaskDialogOptions()
 			{
 				Owner = owner,
 				Title = "Sticky Notes",
@@ -456,7 +456,7 @@ namespace StickyNotes.Wpf
 				owner.WindowState = WindowState.Normal;
 			}
 
-			TaskDialogInterop.TaskDialog.Show(switchTeambuildOption);
+			TaskDialogInterop.TaskDialog.Show(options);
 
 			// The dialog is closed, stop the download if it is still running
 			webClient.CancelAsync();
@@ -509,12 +509,12 @@ namespace StickyNotes.Wpf
 		public App()
 		{
 			// Add notification options for the taskbar (jumplist)
-			JumpTask addCredentialsTask = new JumpTask();
-			addCredentialsTask.Title = Strings.JumpTaskAddNoteTitle;
-			addCredentialsTask.Description = Strings.JumpTaskAddNoteDescription;
-			addCredentialsTask.ApplicationPath = GetExeName();
-			addCredentialsTask.Arguments = "/addnote";
-			addCredentialsTask.IconResourcePath = Path.Combine(Path.GetDirectoryName(GetExeName()), "Add.ico");
+			JumpTask addNoteTask = new JumpTask();
+			addNoteTask.Title = Strings.JumpTaskAddNoteTitle;
+			addNoteTask.Description = Strings.JumpTaskAddNoteDescription;
+			addNoteTask.ApplicationPath = GetExeName();
+			addNoteTask.Arguments = "/addnote";
+			addNoteTask.IconResourcePath = Path.Combine(Path.GetDirectoryName(GetExeName()), "Add.ico");
 
 			JumpTask syncNowTask = new JumpTask();
 			syncNowTask.Title = Strings.JumpTaskSyncNowTitle;
@@ -538,7 +538,7 @@ namespace StickyNotes.Wpf
 			aboutTask.IconResourceIndex = -1;
 
 			JumpList jumpList = new JumpList();
-			jumpList.JumpItems.Add(addCredentialsTask);
+			jumpList.JumpItems.Add(addNoteTask);
 			jumpList.JumpItems.Add(syncNowTask);
 			jumpList.JumpItems.Add(settingsTask);
 			jumpList.JumpItems.Add(aboutTask);
