@@ -8,8 +8,8 @@ namespace StickyNotes.Wpf
     using System.Windows;
     using System.Windows.Interop;
     using System.Windows.Threading;
-    using III = Microsoft.Win32;
-    using IForms = System.Windows.Forms;
+    using Microsoft.Win32;
+    using System.Windows.Forms;
 
     class WorkingAreaHelper : IDisposable
     {
@@ -112,7 +112,7 @@ namespace StickyNotes.Wpf
 
         public WorkingAreaHelper()
         {
-            III.SystemEvents.DisplaySettingsChanged += SystemEvents_DisplaySettingsChanged;
+            SystemEvents.DisplaySettingsChanged += SystemEvents_DisplaySettingsChanged;
             Configuration.PropertyChanged += Configuration_PropertyChanged;
         }
 
@@ -134,17 +134,17 @@ namespace StickyNotes.Wpf
             }
         }
 
-        static IForms::Screen GetScreen()
+        static Screen GetScreen()
         {
-            if (IForms::Screen.AllScreens.Length > Configuration.ScreenNumber)
+            if (Screen.AllScreens.Length > Configuration.ScreenNumber)
             {
-                return IForms::Screen.AllScreens[Configuration.ScreenNumber];
+                return Screen.AllScreens[Configuration.ScreenNumber];
             }
 
             // ScreenNumber is a zero-based index. When it is past the last monitor, the last one
             // is used. For example, with two monitors and ScreenNumber 2, the monitor at index 1
             // is chosen. With no monitors this returns null.
-            return IForms::Screen.AllScreens.LastOrDefault();
+            return Screen.AllScreens.LastOrDefault();
         }
 
         void SetWindowSize()
@@ -246,7 +246,7 @@ namespace StickyNotes.Wpf
             // while both event subscriptions are dropped immediately.
             Dispatcher.CurrentDispatcher.BeginInvoke((Action)(() => Unregister()));
 
-            III.SystemEvents.DisplaySettingsChanged -= SystemEvents_DisplaySettingsChanged;
+            SystemEvents.DisplaySettingsChanged -= SystemEvents_DisplaySettingsChanged;
             Configuration.PropertyChanged -= Configuration_PropertyChanged;
         }
     }
