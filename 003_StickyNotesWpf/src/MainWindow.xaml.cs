@@ -278,7 +278,7 @@ namespace StickyNotes.Wpf
             }
         }
 
-        void _notifyIcon_DoubleClick(object sender, EventArgs e)
+        void NotifyIcon_DoubleClick(object sender, EventArgs e)
         {
             this.ShowWindow();
         }
@@ -327,9 +327,9 @@ namespace StickyNotes.Wpf
             notifyIcon.Text = "Sticky Notes";
             notifyIcon.Visible = true;
             // single click
-            notifyIcon.Click += _notifyIcon_DoubleClick;
+            notifyIcon.Click += NotifyIcon_DoubleClick;
             // double click
-            notifyIcon.DoubleClick += this._notifyIcon_DoubleClick;
+            notifyIcon.DoubleClick += this.NotifyIcon_DoubleClick;
             // menu
             notifyIcon.AddMenuItem(Strings.JumpTaskAddNoteTitle, this.NotifyIcon_AddNoteClick);
             notifyIcon.AddMenuSeparator();
