@@ -61,9 +61,7 @@ namespace StickyNotes.Core
 				return new EvernoteFactory();
 			}
 
-			// This literal must stay equal to the Google factory's type name, or a stored "Google"
-			// setting will stop resolving.
-			if(clientType.Equals("Google", StringComparison.OrdinalIgnoreCase))
+			if(clientType.Equals(GoogleFactory.ClientType, StringComparison.OrdinalIgnoreCase))
 			{
 				return new GoogleFactory();
 			}
