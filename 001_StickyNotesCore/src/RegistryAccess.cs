@@ -136,9 +136,9 @@ namespace StickyNotes.Core
 			if ((object)data == null)
 				RegistryDelete(registryPath, name);
 			else if (typeof(T) == typeof(bool))
-				RegistryWrite(registryPath, name, Convert.ToString((object)data, CultureInfo.InvariantCulture));
+				RegistryWrite(registryPath, name, Convert.ToString(data, CultureInfo.InvariantCulture));
 			else if (typeof(T) == typeof(DateTime?))
-				RegistryWrite(registryPath, name, Convert.ToString((object)data, CultureInfo.InvariantCulture));
+				RegistryWrite(registryPath, name, Convert.ToString(data, CultureInfo.InvariantCulture));
 			else
 				RegistryWrite(registryPath, name, data);
 
